@@ -1,6 +1,7 @@
-using FireFormData.Forms2026;
-using FireFormInterfaces;
-using FireFormInterfaces.Forms2026;
+using WelmeTixCode;
+using WelmeTixData.Forms2026;
+using WelmeTixInterfaces;
+using WelmeTixInterfaces.Forms2026;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -52,7 +53,7 @@ namespace LanviLor.Forms2026
 				list.Add((f0 as _1099_MISC).ToFieldData());
 
 			//----
-			var fillFormsData				=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.FillForms), 
+			var fillFormsData				=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.Copy), 
 																parameters.DefaultData);
 
 			//----
@@ -63,7 +64,7 @@ namespace LanviLor.Forms2026
 
 			//----
 			var pdfGenerator				=	new Generate(res,parameters.IsDraft,
-															parameters.PrintType == PrintParameters.PrintTypeEnum.Generate);
+															parameters.PrintType == PrintParameters.PrintTypeEnum.Digital);
 
             //----
 			foreach (var sublist in fillFormsData)
@@ -105,7 +106,7 @@ namespace LanviLor.Forms2026
 				list.Add((f0 as _1099_MISC).ToFieldData());
 
 			//----
-			var fillFormsData				=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.FillForms), 
+			var fillFormsData				=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.Copy), 
 																parameters.DefaultData);
 
 			//----
@@ -114,7 +115,7 @@ namespace LanviLor.Forms2026
 
 			//----
 			var pdfGenerator				=	new Generate(res,parameters.IsDraft,
-															parameters.PrintType == PrintParameters.PrintTypeEnum.Generate);
+															parameters.PrintType == PrintParameters.PrintTypeEnum.Digital);
 
             //----
 			foreach (var sublist in fillFormsData)
@@ -136,7 +137,7 @@ namespace LanviLor.Forms2026
         {
             List<List<FieldData>> result = new List<List<FieldData>>();
 
-            // FillForms mode puts one recipient on each page, repeated in every slot of that page.
+            // Copy mode puts one recipient on each page, repeated in every slot of that page.
             if (sameRecipientPerPage)
             {
                 foreach (var item in data)
@@ -255,7 +256,7 @@ namespace LanviLor.Forms2026
 				list.Add((f0 as _1099_MISC).ToFieldData());
 
 			//----
-			var fillFormsData				=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.FillForms), 
+			var fillFormsData				=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.Copy), 
 																parameters.DefaultData);
 
 			//----
@@ -265,7 +266,7 @@ namespace LanviLor.Forms2026
 
 			//----
 			var pdfGenerator				=	new Generate(res,parameters.IsDraft,
-															parameters.PrintType == PrintParameters.PrintTypeEnum.Generate);
+															parameters.PrintType == PrintParameters.PrintTypeEnum.Digital);
 
             //----
 			foreach (var sublist in fillFormsData)
@@ -301,7 +302,7 @@ namespace LanviLor.Forms2026
 				list.Add((f0 as _1099_MISC).ToFieldData());
 
 			//----
-			var fillFormsData				=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.FillForms), 
+			var fillFormsData				=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.Copy), 
 																parameters.DefaultData);
 
 			//----
@@ -310,7 +311,7 @@ namespace LanviLor.Forms2026
 
 			//----
 			var pdfGenerator				=	new Generate(res,parameters.IsDraft,
-															parameters.PrintType == PrintParameters.PrintTypeEnum.Generate);
+															parameters.PrintType == PrintParameters.PrintTypeEnum.Digital);
 
             //----
 			foreach (var sublist in fillFormsData)
@@ -441,7 +442,7 @@ namespace LanviLor.Forms2026
 				list.Add((f0 as _1099_MISC).ToFieldData());
 
 			//----
-			var fillFormsData				=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.FillForms), 
+			var fillFormsData				=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.Copy), 
 																parameters.DefaultData);
 
 			//----
@@ -451,7 +452,7 @@ namespace LanviLor.Forms2026
 
 			//----
 			var pdfGenerator				=	new Generate(res,parameters.IsDraft,
-															parameters.PrintType == PrintParameters.PrintTypeEnum.Generate);
+															parameters.PrintType == PrintParameters.PrintTypeEnum.Digital);
 
             //----
 			foreach (var sublist in fillFormsData)
@@ -488,7 +489,7 @@ namespace LanviLor.Forms2026
 				list.Add((f0 as _1099_MISC).ToFieldData());
 
 			//----
-			var fillFormsData				=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.FillForms), 
+			var fillFormsData				=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.Copy), 
 																parameters.DefaultData);
 
 			//----
@@ -497,7 +498,7 @@ namespace LanviLor.Forms2026
 
 			//----
 			var pdfGenerator				=	new Generate(res,parameters.IsDraft,
-															parameters.PrintType == PrintParameters.PrintTypeEnum.Generate);
+															parameters.PrintType == PrintParameters.PrintTypeEnum.Digital);
 
             //----
 			foreach (var sublist in fillFormsData)
@@ -628,7 +629,7 @@ namespace LanviLor.Forms2026
 				list.Add((f0 as _1099_MISC).ToFieldData());
 
 			//----
-			var fillFormsData				=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.FillForms), 
+			var fillFormsData				=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.Copy), 
 																parameters.DefaultData);
 
 			//----
@@ -638,7 +639,7 @@ namespace LanviLor.Forms2026
 
 			//----
 			var pdfGenerator				=	new Generate(res,parameters.IsDraft,
-															parameters.PrintType == PrintParameters.PrintTypeEnum.Generate);
+															parameters.PrintType == PrintParameters.PrintTypeEnum.Digital);
 
             //----
 			foreach (var sublist in fillFormsData)
@@ -675,7 +676,7 @@ namespace LanviLor.Forms2026
 				list.Add((f0 as _1099_MISC).ToFieldData());
 
 			//----
-			var fillFormsData				=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.FillForms), 
+			var fillFormsData				=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.Copy), 
 																parameters.DefaultData);
 
 			//----
@@ -684,7 +685,7 @@ namespace LanviLor.Forms2026
 
 			//----
 			var pdfGenerator				=	new Generate(res,parameters.IsDraft,
-															parameters.PrintType == PrintParameters.PrintTypeEnum.Generate);
+															parameters.PrintType == PrintParameters.PrintTypeEnum.Digital);
 
             //----
 			foreach (var sublist in fillFormsData)
