@@ -53,7 +53,7 @@ namespace LanviLor.Forms2026
 				list.Add((f0 as _1099_MISC).ToFieldData());
 
 			//----
-			var fillFormsData				=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.Copy), 
+			var pagesData					=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.Copy), 
 																parameters.DefaultData);
 
 			//----
@@ -67,7 +67,7 @@ namespace LanviLor.Forms2026
 															parameters.PrintType == PrintParameters.PrintTypeEnum.Digital);
 
             //----
-			foreach (var sublist in fillFormsData)
+			foreach (var sublist in pagesData)
 				pdfGenerator.ApplyDataToPage(sublist);
 
 			//----
@@ -106,7 +106,7 @@ namespace LanviLor.Forms2026
 				list.Add((f0 as _1099_MISC).ToFieldData());
 
 			//----
-			var fillFormsData				=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.Copy), 
+			var pagesData					=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.Copy), 
 																parameters.DefaultData);
 
 			//----
@@ -118,14 +118,14 @@ namespace LanviLor.Forms2026
 															parameters.PrintType == PrintParameters.PrintTypeEnum.Digital);
 
             //----
-			foreach (var sublist in fillFormsData)
+			foreach (var sublist in pagesData)
 				pdfGenerator.ApplyDataToPage(sublist);
 
 			//----
-			var path						=	pdfGenerator.SaveToFiles();
+			var files						=	pdfGenerator.SaveToFiles();
 
 			//----
-			var printRender					=	new Render(path, parameters.PrePrintedOffset, parameters.PrePrintedSizeOffset);
+			var printRender					=	new Render(files, parameters.PrePrintedOffset, parameters.PrePrintedSizeOffset);
 			// The printer output is moved by the pre-printed offsets from the parameters, to line
 			// up with paper that is already printed.
 			printRender.PrintPdf();
@@ -256,7 +256,7 @@ namespace LanviLor.Forms2026
 				list.Add((f0 as _1099_MISC).ToFieldData());
 
 			//----
-			var fillFormsData				=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.Copy), 
+			var pagesData					=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.Copy), 
 																parameters.DefaultData);
 
 			//----
@@ -269,7 +269,7 @@ namespace LanviLor.Forms2026
 															parameters.PrintType == PrintParameters.PrintTypeEnum.Digital);
 
             //----
-			foreach (var sublist in fillFormsData)
+			foreach (var sublist in pagesData)
 				pdfGenerator.ApplyDataToPage(sublist);
 
 			//----
@@ -302,7 +302,7 @@ namespace LanviLor.Forms2026
 				list.Add((f0 as _1099_MISC).ToFieldData());
 
 			//----
-			var fillFormsData				=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.Copy), 
+			var pagesData					=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.Copy), 
 																parameters.DefaultData);
 
 			//----
@@ -314,14 +314,14 @@ namespace LanviLor.Forms2026
 															parameters.PrintType == PrintParameters.PrintTypeEnum.Digital);
 
             //----
-			foreach (var sublist in fillFormsData)
+			foreach (var sublist in pagesData)
 				pdfGenerator.ApplyDataToPage(sublist);
 
 			//----
-			var path						=	pdfGenerator.SaveToFiles();
+			var files						=	pdfGenerator.SaveToFiles();
 
 			//----
-			var printRender					=	new Render(path, parameters.PrePrintedOffset, parameters.PrePrintedSizeOffset);
+			var printRender					=	new Render(files, parameters.PrePrintedOffset, parameters.PrePrintedSizeOffset);
 			// The output is shifted by the pre-printed offsets to match the paper that is already
 			// printed.
 			printRender.PrintPdf();
@@ -442,7 +442,7 @@ namespace LanviLor.Forms2026
 				list.Add((f0 as _1099_MISC).ToFieldData());
 
 			//----
-			var fillFormsData				=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.Copy), 
+			var pagesData					=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.Copy), 
 																parameters.DefaultData);
 
 			//----
@@ -455,7 +455,7 @@ namespace LanviLor.Forms2026
 															parameters.PrintType == PrintParameters.PrintTypeEnum.Digital);
 
             //----
-			foreach (var sublist in fillFormsData)
+			foreach (var sublist in pagesData)
 				pdfGenerator.ApplyDataToPage(sublist);
 
 			//----
@@ -489,7 +489,7 @@ namespace LanviLor.Forms2026
 				list.Add((f0 as _1099_MISC).ToFieldData());
 
 			//----
-			var fillFormsData				=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.Copy), 
+			var pagesData					=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.Copy), 
 																parameters.DefaultData);
 
 			//----
@@ -501,14 +501,14 @@ namespace LanviLor.Forms2026
 															parameters.PrintType == PrintParameters.PrintTypeEnum.Digital);
 
             //----
-			foreach (var sublist in fillFormsData)
+			foreach (var sublist in pagesData)
 				pdfGenerator.ApplyDataToPage(sublist);
 
 			//----
-			var path						=	pdfGenerator.SaveToFiles();
+			var files						=	pdfGenerator.SaveToFiles();
 
 			//----
-			var printRender					=	new Render(path, parameters.PrePrintedOffset, parameters.PrePrintedSizeOffset);
+			var printRender					=	new Render(files, parameters.PrePrintedOffset, parameters.PrePrintedSizeOffset);
 			// The pre-printed offsets from the parameters shift where the fields print on paper.
 			printRender.PrintPdf();
 		}/*Print*/
@@ -629,7 +629,7 @@ namespace LanviLor.Forms2026
 				list.Add((f0 as _1099_MISC).ToFieldData());
 
 			//----
-			var fillFormsData				=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.Copy), 
+			var pagesData					=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.Copy), 
 																parameters.DefaultData);
 
 			//----
@@ -642,7 +642,7 @@ namespace LanviLor.Forms2026
 															parameters.PrintType == PrintParameters.PrintTypeEnum.Digital);
 
             //----
-			foreach (var sublist in fillFormsData)
+			foreach (var sublist in pagesData)
 				pdfGenerator.ApplyDataToPage(sublist);
 
 			//----
@@ -676,7 +676,7 @@ namespace LanviLor.Forms2026
 				list.Add((f0 as _1099_MISC).ToFieldData());
 
 			//----
-			var fillFormsData				=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.Copy), 
+			var pagesData					=	FillFormsData(list, FORMS_PER_PAGE, (parameters.FormKind == PrintParameters.FormKindEnum.Copy), 
 																parameters.DefaultData);
 
 			//----
@@ -688,14 +688,14 @@ namespace LanviLor.Forms2026
 															parameters.PrintType == PrintParameters.PrintTypeEnum.Digital);
 
             //----
-			foreach (var sublist in fillFormsData)
+			foreach (var sublist in pagesData)
 				pdfGenerator.ApplyDataToPage(sublist);
 
 			//----
-			var path						=	pdfGenerator.SaveToFiles();
+			var files						=	pdfGenerator.SaveToFiles();
 
 			//----
-			var printRender					=	new Render(path, parameters.PrePrintedOffset, parameters.PrePrintedSizeOffset);
+			var printRender					=	new Render(files, parameters.PrePrintedOffset, parameters.PrePrintedSizeOffset);
 			// The print is moved by the pre-printed offset and size offset.
 			printRender.PrintPdf();
 		}/*Print*/
