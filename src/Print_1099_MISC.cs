@@ -37,8 +37,7 @@ namespace LanviLor.Forms2026
         /// </summary>
         public List<I_1099_MISC> ExtractOperableItems(List<object> objects)
         {
-            var filtered = objects.Where(q => typeof(I_1099_MISC).IsAssignableFrom(q.GetType())).Select(q => (I_1099_MISC)q).ToList();
-            return filtered;
+            return objects.Where(q => typeof(I_1099_MISC).IsAssignableFrom(q.GetType())).Select(q => (I_1099_MISC)q).ToList();
         }
 
         public System.IO.Stream PrintToPDF(List<object> forms, PrintParameters parameters)
@@ -228,8 +227,7 @@ namespace LanviLor.Forms2026
 
         public List<I_1099_MISC> ExtractOperableItems(List<object> objects)
         {
-            var filtered = objects.Where(q => typeof(I_1099_MISC).IsAssignableFrom(q.GetType())).Select(q => (I_1099_MISC)q).ToList();
-            return filtered;
+            return objects.Where(q => typeof(I_1099_MISC).IsAssignableFrom(q.GetType())).Select(q => (I_1099_MISC)q).ToList();
         }
 
         public System.IO.Stream PrintToPDF(List<object> forms, PrintParameters parameters)
@@ -383,8 +381,7 @@ namespace LanviLor.Forms2026
 
         public List<I_1099_MISC> ExtractOperableItems(List<object> objects)
         {
-            var filtered = objects.Where(q => typeof(I_1099_MISC).IsAssignableFrom(q.GetType())).Select(q => (I_1099_MISC)q).ToList();
-            return filtered;
+            return objects.Where(q => typeof(I_1099_MISC).IsAssignableFrom(q.GetType())).Select(q => (I_1099_MISC)q).ToList();
         }
 
         public System.IO.Stream PrintToPDF(List<object> forms, PrintParameters parameters)
@@ -539,8 +536,7 @@ namespace LanviLor.Forms2026
 
         public List<I_1099_MISC> ExtractOperableItems(List<object> objects)
         {
-            var filtered = objects.Where(q => typeof(I_1099_MISC).IsAssignableFrom(q.GetType())).Select(q => (I_1099_MISC)q).ToList();
-            return filtered;
+            return objects.Where(q => typeof(I_1099_MISC).IsAssignableFrom(q.GetType())).Select(q => (I_1099_MISC)q).ToList();
         }
 
         public System.IO.Stream PrintToPDF(List<object> forms, PrintParameters parameters)

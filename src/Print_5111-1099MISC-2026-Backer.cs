@@ -28,12 +28,9 @@ namespace LanviLor.Forms2026
         {
 			// Only the runtime type is tested. A null entry in the list would throw on GetType
 			// rather than be skipped.
-			var I_TYPE						= typeof(I_1099_MISC);
 			// Items keep their input order, and that order sets which slot and which page each
 			// recipient lands on.
-			List<I_1099_MISC>	aResult		=	objects.Where(q => I_TYPE.IsAssignableFrom(q.GetType())).Select(q => (I_1099_MISC)q).ToList();
-
-            return (aResult);
+			return (objects.Where(q => typeof(I_1099_MISC).IsAssignableFrom(q.GetType())).Select(q => (I_1099_MISC)q).ToList());
         }/*ExtractOperableItems*/
 		/*--------------------------------------------------------------------------*/
 
@@ -234,11 +231,8 @@ namespace LanviLor.Forms2026
         /*-------------------------------------------------------------------------------*/
         public List<I_1099_MISC> ExtractOperableItems(List<object> objects)
         {
-			var I_TYPE						= typeof(I_1099_MISC);
 			// This keeps only 1099-MISC items and drops everything else without an error.
-			List<I_1099_MISC>	aResult		=	objects.Where(q => I_TYPE.IsAssignableFrom(q.GetType())).Select(q => (I_1099_MISC)q).ToList();
-
-            return (aResult);
+			return (objects.Where(q => typeof(I_1099_MISC).IsAssignableFrom(q.GetType())).Select(q => (I_1099_MISC)q).ToList());
         }/*ExtractOperableItems*/
 		/*--------------------------------------------------------------------------*/
 
@@ -420,10 +414,7 @@ namespace LanviLor.Forms2026
         /*-------------------------------------------------------------------------------*/
         public List<I_1099_MISC> ExtractOperableItems(List<object> objects)
         {
-			var I_TYPE						= typeof(I_1099_MISC);
-			List<I_1099_MISC>	aResult		=	objects.Where(q => I_TYPE.IsAssignableFrom(q.GetType())).Select(q => (I_1099_MISC)q).ToList();
-
-            return (aResult);
+			return (objects.Where(q => typeof(I_1099_MISC).IsAssignableFrom(q.GetType())).Select(q => (I_1099_MISC)q).ToList());
         }/*ExtractOperableItems*/
 		/*--------------------------------------------------------------------------*/
 
@@ -606,12 +597,9 @@ namespace LanviLor.Forms2026
         /*-------------------------------------------------------------------------------*/
         public List<I_1099_MISC> ExtractOperableItems(List<object> objects)
         {
-			var I_TYPE						= typeof(I_1099_MISC);
 			// Only the runtime type is checked, so other objects in the list are left out
 			// silently.
-			List<I_1099_MISC>	aResult		=	objects.Where(q => I_TYPE.IsAssignableFrom(q.GetType())).Select(q => (I_1099_MISC)q).ToList();
-
-            return (aResult);
+			return (objects.Where(q => typeof(I_1099_MISC).IsAssignableFrom(q.GetType())).Select(q => (I_1099_MISC)q).ToList());
         }/*ExtractOperableItems*/
 		/*--------------------------------------------------------------------------*/
 
