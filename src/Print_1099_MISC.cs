@@ -136,12 +136,12 @@ namespace LanviLor.Forms2026
                             // The source field is cloned before it is renamed. Renaming the
                             // original would carry the suffix over into the next copy, giving a
                             // name like "Amount#12".
-                            var data1 = d.Clone();
-                            if (data1.Name.Contains("#"))
+                            var clone = d.Clone();
+                            if (clone.Name.Contains("#"))
                             {
-                                data1.Name = data1.Name + copyNo;
+                                clone.Name = clone.Name + copyNo;
                             }
-                            pageData.Add(data1);
+                            pageData.Add(clone);
                         }
                         // The default fields are appended once per copy, after that copy's form
                         // fields.
@@ -160,47 +160,46 @@ namespace LanviLor.Forms2026
                 int formNo = 1;
                 // This collects the fields of the page being filled. Each page holds up to
                 // numberOfFormsPerPage forms.
-                List<FieldData> data1;
-                data1 = new List<FieldData>();
+                var pageData = new List<FieldData>();
                 foreach (var formData in data)
                 {
                     foreach (var d in formData)
                     {
-                        var data2 = d.Clone();
-                        if (data2.Name.Contains("#"))
+                        var clone = d.Clone();
+                        if (clone.Name.Contains("#"))
                         {
                             // The suffix is the slot number on the page, not the form's position
                             // in the input. The third form therefore uses suffix 1 again on page
                             // two.
-                            data2.Name = data2.Name + formNo;
+                            clone.Name = clone.Name + formNo;
                         }
-                        data1.Add(data2);
+                        pageData.Add(clone);
                     }
                     if (defaultData.Count() > 0)
                     {
                         // Add the default data at the end of the list of fields
                         // Only fields where the last character of the name is the formNo should be added
-                        var fdd = defaultData.Where(q => q.Name.EndsWith(formNo.ToString())).ToList();
-                        data1.AddRange(fdd);
+                        var slotDefaults = defaultData.Where(q => q.Name.EndsWith(formNo.ToString())).ToList();
+                        pageData.AddRange(slotDefaults);
                     }
                     // When the last slot is full, the page is closed. Setting formNo to 0 and then
                     // running the increment below restarts numbering at 1 for the next page.
                     if (formNo >= numberOfFormsPerPage)
                     {
-                        ret.Add(data1);
+                        ret.Add(pageData);
                         formNo = 0;
-                        data1 = new List<FieldData>();
+                        pageData = new List<FieldData>();
                     }
                     formNo++;
                 }
                 // This keeps a last page that is only partly filled. For example, 3 forms at 2 per
                 // page give the pages [form1 in slot 1, form2 in slot 2] and [form3 in slot 1].
-                // When the form count divides evenly, data1 is empty here and no extra page is
+                // When the form count divides evenly, pageData is empty here and no extra page is
                 // added.
-                if (data1.Count > 0)
+                if (pageData.Count > 0)
                 {
                     // Not all fields were added to the page, add them now
-                    ret.Add(data1);
+                    ret.Add(pageData);
                 }
             }
             return ret;
@@ -302,12 +301,12 @@ namespace LanviLor.Forms2026
                         // All fields of the form are on the page
                         foreach (var d in formData)
                         {
-                            var data1 = d.Clone();
-                            if (data1.Name.Contains("#"))
+                            var clone = d.Clone();
+                            if (clone.Name.Contains("#"))
                             {
-                                data1.Name = data1.Name + copyNo;
+                                clone.Name = clone.Name + copyNo;
                             }
-                            pageData.Add(data1);
+                            pageData.Add(clone);
                         }
                         if (defaultData.Count() > 0)
                         {
@@ -322,40 +321,39 @@ namespace LanviLor.Forms2026
             {
                 // X form recipient are on the same page
                 int formNo = 1;
-                List<FieldData> data1;
-                data1 = new List<FieldData>();
+                var pageData = new List<FieldData>();
                 foreach (var formData in data)
                 {
                     foreach (var d in formData)
                     {
-                        var data2 = d.Clone();
-                        if (data2.Name.Contains("#"))
+                        var clone = d.Clone();
+                        if (clone.Name.Contains("#"))
                         {
-                            data2.Name = data2.Name + formNo;
+                            clone.Name = clone.Name + formNo;
                         }
-                        data1.Add(data2);
+                        pageData.Add(clone);
                     }
                     if (defaultData.Count() > 0)
                     {
                         // Add the default data at the end of the list of fields
                         // Only fields where the last character of the name is the formNo should be added
-                        var fdd = defaultData.Where(q => q.Name.EndsWith(formNo.ToString())).ToList();
-                        data1.AddRange(fdd);
+                        var slotDefaults = defaultData.Where(q => q.Name.EndsWith(formNo.ToString())).ToList();
+                        pageData.AddRange(slotDefaults);
                     }
                     // Closes the page at the last slot. Numbering then restarts at 1 through the
                     // reset and the increment below.
                     if (formNo >= numberOfFormsPerPage)
                     {
-                        ret.Add(data1);
+                        ret.Add(pageData);
                         formNo = 0;
-                        data1 = new List<FieldData>();
+                        pageData = new List<FieldData>();
                     }
                     formNo++;
                 }
-                if (data1.Count > 0)
+                if (pageData.Count > 0)
                 {
                     // Not all fields were added to the page, add them now
-                    ret.Add(data1);
+                    ret.Add(pageData);
                 }
             }
             return ret;
@@ -456,12 +454,12 @@ namespace LanviLor.Forms2026
                         // All fields of the form are on the page
                         foreach (var d in formData)
                         {
-                            var data1 = d.Clone();
-                            if (data1.Name.Contains("#"))
+                            var clone = d.Clone();
+                            if (clone.Name.Contains("#"))
                             {
-                                data1.Name = data1.Name + copyNo;
+                                clone.Name = clone.Name + copyNo;
                             }
-                            pageData.Add(data1);
+                            pageData.Add(clone);
                         }
                         if (defaultData.Count() > 0)
                         {
@@ -476,40 +474,39 @@ namespace LanviLor.Forms2026
             {
                 // X form recipient are on the same page
                 int formNo = 1;
-                List<FieldData> data1;
-                data1 = new List<FieldData>();
+                var pageData = new List<FieldData>();
                 foreach (var formData in data)
                 {
                     foreach (var d in formData)
                     {
-                        var data2 = d.Clone();
-                        if (data2.Name.Contains("#"))
+                        var clone = d.Clone();
+                        if (clone.Name.Contains("#"))
                         {
-                            data2.Name = data2.Name + formNo;
+                            clone.Name = clone.Name + formNo;
                         }
-                        data1.Add(data2);
+                        pageData.Add(clone);
                     }
                     if (defaultData.Count() > 0)
                     {
                         // Add the default data at the end of the list of fields
                         // Only fields where the last character of the name is the formNo should be added
-                        var fdd = defaultData.Where(q => q.Name.EndsWith(formNo.ToString())).ToList();
-                        data1.AddRange(fdd);
+                        var slotDefaults = defaultData.Where(q => q.Name.EndsWith(formNo.ToString())).ToList();
+                        pageData.AddRange(slotDefaults);
                     }
                     if (formNo >= numberOfFormsPerPage)
                     {
-                        ret.Add(data1);
+                        ret.Add(pageData);
                         formNo = 0;
-                        data1 = new List<FieldData>();
+                        pageData = new List<FieldData>();
                     }
                     formNo++;
                 }
                 // This keeps a last page that is only partly filled when the form count is not a
                 // multiple of FORMS_PER_PAGE.
-                if (data1.Count > 0)
+                if (pageData.Count > 0)
                 {
                     // Not all fields were added to the page, add them now
-                    ret.Add(data1);
+                    ret.Add(pageData);
                 }
             }
             return ret;
@@ -613,12 +610,12 @@ namespace LanviLor.Forms2026
                         // All fields of the form are on the page
                         foreach (var d in formData)
                         {
-                            var data1 = d.Clone();
-                            if (data1.Name.Contains("#"))
+                            var clone = d.Clone();
+                            if (clone.Name.Contains("#"))
                             {
-                                data1.Name = data1.Name + copyNo;
+                                clone.Name = clone.Name + copyNo;
                             }
-                            pageData.Add(data1);
+                            pageData.Add(clone);
                         }
                         if (defaultData.Count() > 0)
                         {
@@ -633,40 +630,39 @@ namespace LanviLor.Forms2026
             {
                 // X form recipient are on the same page
                 int formNo = 1;
-                List<FieldData> data1;
-                data1 = new List<FieldData>();
+                var pageData = new List<FieldData>();
                 foreach (var formData in data)
                 {
                     foreach (var d in formData)
                     {
-                        var data2 = d.Clone();
-                        if (data2.Name.Contains("#"))
+                        var clone = d.Clone();
+                        if (clone.Name.Contains("#"))
                         {
-                            data2.Name = data2.Name + formNo;
+                            clone.Name = clone.Name + formNo;
                         }
-                        data1.Add(data2);
+                        pageData.Add(clone);
                     }
                     if (defaultData.Count() > 0)
                     {
                         // Add the default data at the end of the list of fields
                         // Only fields where the last character of the name is the formNo should be added
-                        var fdd = defaultData.Where(q => q.Name.EndsWith(formNo.ToString())).ToList();
-                        data1.AddRange(fdd);
+                        var slotDefaults = defaultData.Where(q => q.Name.EndsWith(formNo.ToString())).ToList();
+                        pageData.AddRange(slotDefaults);
                     }
                     if (formNo >= numberOfFormsPerPage)
                     {
-                        ret.Add(data1);
+                        ret.Add(pageData);
                         formNo = 0;
-                        data1 = new List<FieldData>();
+                        pageData = new List<FieldData>();
                     }
                     formNo++;
                 }
                 // This keeps a last page that is only partly filled when the form count is not a
                 // multiple of FORMS_PER_PAGE.
-                if (data1.Count > 0)
+                if (pageData.Count > 0)
                 {
                     // Not all fields were added to the page, add them now
-                    ret.Add(data1);
+                    ret.Add(pageData);
                 }
             }
             return ret;
